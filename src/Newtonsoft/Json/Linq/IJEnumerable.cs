@@ -1,0 +1,18 @@
+#region Using Directives
+using System.Collections.Generic;
+#endregion
+
+namespace Newtonsoft.Json.Linq
+{
+    /// <summary>
+    /// Represents a collection of <see cref="JToken"/> objects.
+    /// </summary>
+    /// <typeparam name="T">The type of token</typeparam>
+    public interface IJEnumerable<T> : IEnumerable<T> where T : JToken
+    {
+        /// <summary>
+        /// Gets the <see cref="IJEnumerable{T}"/> with the specified key.
+        /// </summary>
+        IJEnumerable<JToken> this[object key] { get; }
+    }
+}

@@ -1,0 +1,31 @@
+#if !NET20
+#endif
+
+namespace Newtonsoft.Json.ObservableSupport
+{
+    public interface INotifyCollectionChanged
+    {
+        event NotifyCollectionChangedEventHandler CollectionChanged;
+    }
+
+    public interface INotifyPropertyChanging
+    {
+        event PropertyChangingEventHandler PropertyChanging;
+    }
+
+    public delegate void NotifyCollectionChangedEventHandler(object sender, NotifyCollectionChangedEventArgs e);
+
+    public delegate void PropertyChangingEventHandler(object sender, PropertyChangingEventArgs e);
+
+    public enum NotifyCollectionChangedAction
+    {
+        Add = 0,
+        Remove = 1,
+        Replace = 2,
+        Move = 3,
+        Reset = 4,
+    }
+
+    public delegate void AddingNewEventHandler(object sender, AddingNewEventArgs e);
+
+}

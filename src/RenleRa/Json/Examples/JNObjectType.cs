@@ -1,0 +1,13 @@
+using Newtonsoft.Json;
+
+namespace RenleRa.Json.Examples
+{
+	/// <summary>
+	/// BaseClass is 0, so it is the default value.
+	/// </summary>
+	public enum JNObjectType
+	{
+		BaseClass,
+		SubClass
+	}
+}
