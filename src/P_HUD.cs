@@ -47,8 +47,10 @@ public class P_HUD : GuiALRORIO<P_HUD> {
 
     public void Levels()
     {
-        // Steering and input are turned off and the car stopped before the level menu is shown.
+        // Steering, input and the countdown are turned off and the car stopped before the level
+        // menu is shown.
         steeringWheel.enabled = false;
+        ALRORIOSingleton<MinuteCounter>.I.enabled = false;
         ALRORIOSingleton<ReferenceManager>.I.carControl.DisableUserInput();
         ALRORIOSingleton<ReferenceManager>.I.carControl.StopCar();
         ALRORIOSingleton<GuiManager>.I.FadeOutAll();

@@ -1,39 +1,39 @@
 using UnityEngine;
 
-public class P_MainMenu : GuiBMB<P_MainMenu> {
+public class P_MainMenu : GuiALRORIO<P_MainMenu> {
 	public void StartGame (){
 		GuiManager.I.FadeOutAll ();
 		GuiManager.I.FadeInAShitTone (P_Levels.PT);
 		// Main menu is remembered so Back on the next screen returns here.
 		GuiManager.I.PanelsToGoBackToLater (PT);
-        GMWAnalytics.I.OnLevelSelectionMenu();
+        CYVEVOAnalytics.I.OnLevelSelectionMenu();
 	}
 
 	/// <summary>
 	/// Tutorial is not pushed as a place to go back to; its own Continue returns to the main menu.
 	/// </summary>
 	public void Tutorial (){
-        GMWAnalytics.I.OnHowToPlayPressed();
+        CYVEVOAnalytics.I.OnHowToPlayPressed();
 		GuiManager.I.FadeOutAll ();
 		GuiManager.I.FadeInAShitTone (P_Tutorial.PT);
 	}
 
 	public void Options (){
-        GMWAnalytics.I.OnOptionsPressed();
+        CYVEVOAnalytics.I.OnOptionsPressed();
 		GuiManager.I.FadeOutAll ();
 		GuiManager.I.FadeInAShitTone (P_Options.PT);
 		GuiManager.I.PanelsToGoBackToLater (PT);
 	}
 
 	public void Credits (){
-        GMWAnalytics.I.OnCreditsPressed();
+        CYVEVOAnalytics.I.OnCreditsPressed();
 		GuiManager.I.FadeOutAll ();
 		GuiManager.I.FadeInAShitTone (P_Credits.PT);
 		GuiManager.I.PanelsToGoBackToLater (PT);
 	}
 
     public void HighScores() {
-		GMWAnalytics.I.OnViewHighscores();
+		CYVEVOAnalytics.I.OnViewHighscores();
 
 		GuiManager.I.PanelsToGoBackToLater(PT);
 		GuiManager.I.FadeOutAll();

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class P_PauseMenu : GuiBMB<P_PauseMenu> {
+public class P_PauseMenu : GuiALRORIO<P_PauseMenu> {
 	public void Continue(){
 		ReferenceManager.I.player.UnPauseGame ();	
 	}

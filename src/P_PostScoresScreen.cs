@@ -4,7 +4,7 @@ using UnityEngine;
 /// Menu for posting the last round's score; actOnPostScores blocks a second post while one is in
 /// flight.
 /// </summary>
-public class P_PostScoresScreen : GuiBMB<P_PostScoresScreen> {
+public class P_PostScoresScreen : GuiALRORIO<P_PostScoresScreen> {
     [Tooltip("This is the name of the player, you will find it on this object, if it is not named correctly check the labels and look for plater within the text field")]
     public UIInput playerName = null;
     [Tooltip("This is the label that will return the state of the post scores or get scores, it will return failure or non failure")]
@@ -58,7 +58,7 @@ public class P_PostScoresScreen : GuiBMB<P_PostScoresScreen> {
 		GuiManager.I.FadeOutAll ();
 		GuiManager.I.FadeInAShitTone (P_HighScores.PT);
 		P_HighScores.I.GetScores ();
-        GMWAnalytics.I.OnSubmittedScores();
+        CYVEVOAnalytics.I.OnSubmittedScores();
     }
 	
 	public void PostFail (System.Exception e){
@@ -77,6 +77,6 @@ public class P_PostScoresScreen : GuiBMB<P_PostScoresScreen> {
 		GuiManager.I.FadeInAShitTone(P_Levels.PT);
 		// The round score is reset only when the player skips posting.
 		ReferenceManager.I.scoreSystem.ResetScore();
-        GMWAnalytics.I.OnDidNotSubmitScores();
+        CYVEVOAnalytics.I.OnDidNotSubmitScores();
     }
 }

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class P_VehicleSelection : GuiBMB<P_VehicleSelection> {
+public class P_VehicleSelection : GuiALRORIO<P_VehicleSelection> {
 	[Tooltip("This is the text on the button SELECT")]
 	public UILabel selectedVehicleText;
 
@@ -45,7 +45,7 @@ public class P_VehicleSelection : GuiBMB<P_VehicleSelection> {
 		GuiManager.I.FadeInAShitTone (P_Levels.PT);
 		PlaceVehicleAtStartingPosition ();
 		CamSmoothFollow.I.target = VehicleSelection.I.SelectedVehicle.GetComponent<Transform>();
-        GMWAnalytics.I.OnLevelSelectionMenu();
+        CYVEVOAnalytics.I.OnLevelSelectionMenu();
     }
 
 	public void PlaceVehicleAtStartingPosition(){

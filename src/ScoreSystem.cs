@@ -56,9 +56,10 @@ public class ScoreSystem : MonoBehaviour
         // The countdown's remaining seconds are read once here; every star and score value below
         // comes from this snapshot.
         this.timeLeft = ALRORIOSingleton<MinuteCounter>.I.timer;
-        // A level with no positive Star3Time falls back to a 5 second threshold.
+        // A level with no positive Star3Time falls back to a 5 second threshold, and one with no
+        // positive Star2Time to 3 seconds.
         float star3time = (ALRORIOSingleton<P_Levels>.I.CurrentLevelGui.Star3Time > 0) ? ALRORIOSingleton<P_Levels>.I.CurrentLevelGui.Star3Time : 5;
-        float star2time = (ALRORIOSingleton<P_Levels>.I.CurrentLevelGui.Star3Time > 0) ? ALRORIOSingleton<P_Levels>.I.CurrentLevelGui.Star3Time : 3;
+        float star2time = (ALRORIOSingleton<P_Levels>.I.CurrentLevelGui.Star2Time > 0) ? ALRORIOSingleton<P_Levels>.I.CurrentLevelGui.Star2Time : 3;
         // Three stars need strictly more time than the threshold, while two stars also accept an
         // exact match.
         if(this.timeLeft > star3time)

@@ -1,0 +1,8 @@
+// Stand-in for the Twitter kit's token responses that TwitterCallbacks names: empty types, nothing
+// calls a member.
+namespace Twitter
+{
+	public class AccessTokenResponse { }
+
+	public class RequestTokenResponse { }
+}
