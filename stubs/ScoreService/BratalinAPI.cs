@@ -21,6 +21,8 @@ public class HighScore
 
 public class BratalinAPI : ALRORIOSingleton<BratalinAPI>
 {
+	const int ReplyFrames = 6;
+
 	public bool unreachable;
 
 	readonly Dictionary<int, List<HighScore>> scores = new Dictionary<int, List<HighScore>>();
@@ -56,7 +58,10 @@ public class BratalinAPI : ALRORIOSingleton<BratalinAPI>
 
 	IEnumerator Answer(Func<bool> work, Action<Exception> onFail)
 	{
-		yield return null;
+		for (int frame = 0; frame < ReplyFrames; frame++)
+		{
+			yield return null;
+		}
 		if (unreachable) onFail(new TimeoutException("Score service unreachable"));
 		else if (!work()) onFail(new KeyNotFoundException("No scores posted"));
 	}

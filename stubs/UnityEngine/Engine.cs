@@ -58,6 +58,7 @@ namespace UnityEngine
 		{
 			var scene = level is int ? Scenes[(int)level] : Scenes.First(s => s.Key == (string)level);
 			Unload();
+			pendingLevel = null;
 			loading = true;
 			try { scene.Value(); }
 			finally { loading = false; }
