@@ -27,14 +27,14 @@ public class P_ScoreScreen : GuiALRORIO<P_ScoreScreen>
     /// </summary>
     public void UpdateGUI(int starsCnt)
     {
-        StartCoroutine(CR_ShowFinalScore());
-
         if (scoreLabel == null)
         {
             // Looked up by hierarchy path when not set in the inspector, so renaming or moving
             // that object breaks the lookup.
             scoreLabel = GameObject.Find("MainMenu/Camera/P_ScoreScreen/Centre/Text/ScoreTitle/Score").GetComponent<UILabel>();
         }
+        // Started after the lookup: a round score of 0 sets the label before the first yield.
+        StartCoroutine(CR_ShowFinalScore());
         switch (starsCnt)
         {
             case 0:
