@@ -58,7 +58,8 @@ public class Host
 				break;
 			case "touch":
 				var manager = (TouchDriveManager)Resources.FindObjectsOfTypeAll(typeof(TouchDriveManager))[0];
-				if (manager.EnableTouch) manager.TouchItems[int.Parse(words[1])].IsPressed = words[2] == "on";
+				// While touch is off (the demo's pause) nothing can be pressed.
+				manager.TouchItems[int.Parse(words[1])].IsPressed = words[2] == "on" && manager.EnableTouch;
 				break;
 			case "tilt":
 				Input.acceleration = new Vector3(float.Parse(words[1], CultureInfo.InvariantCulture), float.Parse(words[2], CultureInfo.InvariantCulture), 0);
