@@ -38,7 +38,9 @@ public class Host
 				Find(words[1]).SendMessage(words[2]);
 				break;
 			case "level":
-				Tap(GameObject.Find("MainMenu/Camera/P_Levels/LevelTable/" + words[1]));
+				var button = GameObject.Find("MainMenu/Camera/P_Levels/LevelTable/" + words[1]);
+				if (button == null) throw new ArgumentException("No level " + words[1]);
+				Tap(button);
 				break;
 			case "key":
 				Engine.KeysDown.Add((KeyCode)Enum.Parse(typeof(KeyCode), words[1]));
@@ -128,7 +130,7 @@ public class Host
 				if (panel.alpha > 0 && panel.gameObject.activeInHierarchy)
 				{
 					s.AppendLine("[" + panel.name + "]");
-					Widgets(panel.transform, "", s);
+					Widgets(panel.transform, panel.name, "", s);
 				}
 			var player = ReferenceManager.I != null ? ReferenceManager.I.player : null;
 			if (player != null && player.inGame)
@@ -140,24 +142,22 @@ public class Host
 		return s.ToString();
 	}
 
-	static void Widgets(Transform parent, string path, StringBuilder s)
+	/// <summary>The node's widgets under its name, then those of its shown children but other panels.</summary>
+	static void Widgets(Transform node, string name, string path, StringBuilder s)
 	{
-		foreach (var child in Enumerable.Range(0, parent.childCount).Select(parent.GetChild))
-		{
-			if (!child.gameObject.activeSelf || child.GetComponent<UIPanel>() != null) continue;
-			string name = path + child.name;
-			var label = child.GetComponent<UILabel>();
-			var sprite = child.GetComponent<UISprite>();
-			var slider = child.GetComponent<UISlider>();
-			var input = child.GetComponent<UIInput>();
-			var list = child.GetComponent<UIPopupList>();
-			if (label != null && label.enabled) s.AppendLine("  " + name + ": \"" + label.text.Replace("\n", " | ") + "\"");
-			if (sprite != null && sprite.enabled) s.AppendLine("  " + name + ": sprite " + sprite.spriteName);
-			if (slider != null) s.AppendLine(string.Format(CultureInfo.InvariantCulture, "  {0}: slider {1:0.##}", name, slider.value));
-			if (input != null) s.AppendLine("  " + name + ": input \"" + input.value + "\" " + input.activeTextColor.Hex() + (input.value == "" ? " (shows \"" + input.defaultText + "\")" : ""));
-			if (list != null) s.AppendLine("  " + name + ": list " + list.value);
-			Widgets(child, name + "/", s);
-		}
+		var label = node.GetComponent<UILabel>();
+		var sprite = node.GetComponent<UISprite>();
+		var slider = node.GetComponent<UISlider>();
+		var input = node.GetComponent<UIInput>();
+		var list = node.GetComponent<UIPopupList>();
+		if (label != null && label.enabled) s.AppendLine("  " + name + ": \"" + label.text.Replace("\n", " | ") + "\"");
+		if (sprite != null && sprite.enabled) s.AppendLine("  " + name + ": sprite " + sprite.spriteName);
+		if (slider != null) s.AppendLine(string.Format(CultureInfo.InvariantCulture, "  {0}: slider {1:0.##}", name, slider.value));
+		if (input != null) s.AppendLine("  " + name + ": input \"" + input.value + "\" " + input.activeTextColor.Hex() + (input.value == "" ? " (shows \"" + input.defaultText + "\")" : ""));
+		if (list != null) s.AppendLine("  " + name + ": list " + list.value);
+		foreach (var child in Enumerable.Range(0, node.childCount).Select(node.GetChild))
+			if (child.gameObject.activeSelf && child.GetComponent<UIPanel>() == null)
+				Widgets(child, path + child.name, path + child.name + "/", s);
 	}
 
 	static void Demo(StringBuilder s)
