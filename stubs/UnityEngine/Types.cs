@@ -32,8 +32,6 @@ namespace UnityEngine
 			float d = (a.x * b.x + a.y * b.y + a.z * b.z) / (a.magnitude * b.magnitude);
 			return (float)(Math.Acos(Math.Max(-1, Math.Min(1, d))) * 180 / Math.PI);
 		}
-
-		public override string ToString() { return string.Format(CultureInfo.InvariantCulture, "({0:0.0}, {1:0.0}, {2:0.0})", x, y, z); }
 	}
 
 	public struct Quaternion
