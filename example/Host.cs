@@ -60,14 +60,20 @@ public class Host
 				break;
 			case "touch":
 				var manager = (TouchDriveManager)Resources.FindObjectsOfTypeAll(typeof(TouchDriveManager))[0];
-				// While touch is off (the demo's pause) nothing can be pressed.
-				manager.TouchItems[int.Parse(words[1])].IsPressed = words[2] == "on" && manager.EnableTouch;
+				var item = manager.TouchItems[int.Parse(words[1])];
+				float turn;
+				bool turned = float.TryParse(words[2], NumberStyles.Float, CultureInfo.InvariantCulture, out turn);
+				// While touch is off (the demo's pause) nothing can be pressed; the wheel let go comes back to 0.
+				item.IsPressed = (words[2] == "on" || turned) && manager.EnableTouch;
+				item.CurrentFloat = !item.IsPressed ? 0 : turned ? Mathf.Clamp(turn, -1, 1) : item.CurrentFloat;
 				break;
 			case "tilt":
 				Input.acceleration = new Vector3(float.Parse(words[1], CultureInfo.InvariantCulture), float.Parse(words[2], CultureInfo.InvariantCulture), 0);
 				break;
 			case "gui":
 				Engine.GuiClick = rest;
+				// A slider is let go in the next frame, where Update reads the value it was moved to.
+				if (rest.StartsWith("slider ")) Engine.Frame(FrameTime);
 				break;
 			default:
 				Debug.Log("Unknown command: " + line);
@@ -164,7 +170,8 @@ public class Host
 	{
 		var controller = (TouchDriveDemoCarController)Resources.FindObjectsOfTypeAll(typeof(TouchDriveDemoCarController))[0];
 		foreach (var drawn in Engine.Drawn) s.AppendLine("  " + drawn);
-		s.AppendLine(string.Format(CultureInfo.InvariantCulture, "throttle {0}, brake {1}, steer {2:0.##}, gear {3}, camera on {4}, time scale {5}", controller.throttleInput, controller.brakeInput,
-			controller.steerInput, controller.GetComponent<RGK_BasicCar>().EngineGear, controller.CarCamera.target.name, Time.timeScale));
+		s.AppendLine(string.Format(CultureInfo.InvariantCulture, "throttle {0}, brake {1}, steer {2:0.##}, gear {3}, camera on {4}{5}, time scale {6}", controller.throttleInput, controller.brakeInput,
+			controller.steerInput, controller.GetComponent<RGK_BasicCar>().EngineGear, controller.CarCamera.target.name,
+			controller.CarCamera.target.localRotation.y != 0 ? ", looking back" : "", Time.timeScale));
 	}
 }

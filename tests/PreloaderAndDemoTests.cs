@@ -111,9 +111,11 @@ public class PreloaderAndDemoTests : GameTest
 		Do("tilt 0.1 0");
 		Assert.Equal(-0.25f, Car.steerInput, 3);
 		Template("BrakeWheel_Steer");
-		Touch.TouchItems[0].CurrentFloat = 0.4f;
 		Do("touch 3 on");
+		Do("touch 0 0.4");
 		Assert.Equal(0.4f, Car.steerInput, 3);
+		Do("touch 0 off");
+		Assert.Equal(0f, Car.steerInput);
 		Template("ThrottleBrakeButton_Steer");
 		Do("touch 4 on");
 		Assert.Equal(-1f, Car.steerInput);
@@ -168,6 +170,9 @@ public class PreloaderAndDemoTests : GameTest
 		Do("gui Brake Tilt Steer");
 		Assert.Equal(TouchDriveManagerBase.eControlTemplate.BrakeTilt_Steer, Touch.ControlTemplate);
 		Assert.True(Touch._EnableAutoThrottle && Touch._EnableTiltSteer && Touch._EnableAutoGear);
+		Do("tilt 0.2 0.1");
+		Do("gui slider 8");
+		Assert.Equal(0.4f, Car.steerInput, 3);
 		Do("gui Shifters Only");
 		Assert.False(Touch._EnableAutoThrottle && Touch._EnableTiltSteer && Touch._EnableAutoGear);
 		Do("gui Flip Controls");

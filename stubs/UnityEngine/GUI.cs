@@ -1,6 +1,9 @@
 // Stand-in for the game engine's immediate-mode GUI (UnityEngine.GUI, GUILayout): each control
 // is written to Engine.Drawn as text instead of drawn, and a button reports the click the host
-// asked for (Engine.GuiClick, matched by its caption with line breaks as spaces).
+// asked for (Engine.GuiClick, matched by its caption with line breaks as spaces), a slider the
+// value it asks for.
+using System.Globalization;
+
 namespace UnityEngine
 {
 	public class GUISkin : Object { }
@@ -45,9 +48,14 @@ namespace UnityEngine
 			return Engine.Clicked(text, value ? "on " : "off ") != value;
 		}
 
+		/// <summary>A click "slider VALUE" moves it to that value, kept within its range.</summary>
 		public static float HorizontalSlider(float value, float leftValue, float rightValue, params GUILayoutOption[] options)
 		{
-			Engine.Draw("slider " + value);
+			float moved;
+			if (Engine.GuiClick != null && Engine.GuiClick.StartsWith("slider ")
+				&& float.TryParse(Engine.GuiClick.Substring(7), NumberStyles.Float, CultureInfo.InvariantCulture, out moved))
+				value = Mathf.Clamp(moved, leftValue, rightValue);
+			Engine.Draw("slider " + value.ToString(CultureInfo.InvariantCulture));
 			return value;
 		}
 	}
