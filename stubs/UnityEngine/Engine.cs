@@ -19,7 +19,7 @@ namespace UnityEngine
 		public static readonly List<string> Drawn = new List<string>();
 		/// <summary>Keys held for the next frame.</summary>
 		public static readonly HashSet<KeyCode> KeysDown = new HashSet<KeyCode>();
-		/// <summary>Caption of the IMGUI button clicked in the next frame.</summary>
+		/// <summary>Caption of the IMGUI button clicked in the next frame, or "slider VALUE" for the slider.</summary>
 		public static string GuiClick;
 		/// <summary>Stream progress of a scene, 0..1; the host sets how it rises.</summary>
 		public static Func<string, float> StreamProgress = level => 1f;
