@@ -97,9 +97,10 @@ public class ScoreSystem : MonoBehaviour
             // The integer Random.Range excludes its maximum, so the factor is 10, 11 or 12, and 21
             // becomes 210 to 252.
             roundScore += amount * Random.Range(10, 13);
+            // A level's first counted round stores its score as the best so far.
             if (!PlayerPrefs.HasKey("LevelGui " + ALRORIOSingleton<P_Levels>.I.CurrentLevelGui))
             {
-                return;
+                PlayerPrefs.SetInt("LevelGui " + ALRORIOSingleton<P_Levels>.I.CurrentLevelGui, roundScore);
             }
             int _previousScore = PlayerPrefs.GetInt("LevelGui " + ALRORIOSingleton<P_Levels>.I.CurrentLevelGui);
             // A stored best is only replaced by a higher round score.

@@ -130,6 +130,7 @@ public class RoundTests : GameTest
 		Assert.InRange(score / (secondsLeft * stars), 10, 12);
 		Do("wait 8");
 		Assert.Equal(score.ToString("000"), Label("P_ScoreScreen/Centre/Text/ScoreTitle/Score"));
+		Assert.Equal(score, PlayerPrefs.GetInt("LevelGui " + At<LevelGui>("P_Levels/LevelTable/1")));
 		Assert.Equal(2, PlayerPrefs.GetInt("CurrentLevelGui"));
 		Assert.Equal(stars, PlayerPrefs.GetInt("LevelStars1"));
 		Assert.Equal(LevelGui.STAR_ON, At<UISprite>("P_Levels/LevelTable/1/_star" + stars).spriteName);
