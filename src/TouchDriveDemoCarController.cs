@@ -219,12 +219,12 @@ public class TouchDriveDemoCarController : MonoBehaviour {
 			// target.
 			if (TouchDriveManager.TouchItems [8].IsPressed) {
 
-							Quaternion rot = new Quaternion (0, 180f, 0, 0);
+							Quaternion rot = new Quaternion (0, 1f, 0, 0);
 							CarCamera.target.localRotation = rot;
 
 					} else {
 
-							Quaternion rot = new Quaternion (0, 0, 0, 0);
+							Quaternion rot = Quaternion.identity;
 							CarCamera.target.localRotation = rot;
 					}
 

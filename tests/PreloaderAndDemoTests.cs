@@ -153,9 +153,9 @@ public class PreloaderAndDemoTests : GameTest
 		Do("touch 7 on");
 		Assert.Equal("_CameraTarget", Car.CarCamera.target.name);
 		Do("touch 8 on");
-		Assert.Equal(180f, Car.CarCamera.target.localRotation.y);
+		Assert.Equal(new Quaternion(0, 1, 0, 0), Car.CarCamera.target.localRotation);
 		Do("touch 8 off");
-		Assert.Equal(0f, Car.CarCamera.target.localRotation.y);
+		Assert.Equal(Quaternion.identity, Car.CarCamera.target.localRotation);
 	}
 
 	[Fact]
