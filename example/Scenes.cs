@@ -10,6 +10,7 @@ using UnityEngine;
 public static class Scenes
 {
 	public const string PublisherLink = "http://www.publisher.example/";
+	public const string StoreLink = "http://store.example/";
 	public static readonly string[] Sites = { "portal.example", "www.portal.example", "portalgames.example" };
 
 	static readonly Type[] Widgets = { typeof(UILabel), typeof(UISprite), typeof(UISlider), typeof(UIInput), typeof(UIPopupList), typeof(TouchWheel) };
@@ -178,7 +179,7 @@ public static class Scenes
 		var score = Panel<P_ScoreScreen>(camera, "scoreLabel");
 		var scoreTitle = Make("ScoreTitle", Make("Text", Make("Centre", score.transform).transform).transform).transform;
 		Make("Score", scoreTitle).AddComponent<UILabel>();
-		Panel<P_RateUsScreen>(camera);
+		Panel<P_RateUsScreen>(camera).androidLink = StoreLink;
 		Panel<P_LoadingScreen>(camera);
 		Panel<P_PostScoresScreen>(camera);
 		Panel<P_ShowScoresScreen>(camera);

@@ -24,6 +24,11 @@ public class P_RateUsScreen : GuiALRORIO<P_RateUsScreen>
     {
         hasBeenRated = 1;
         PlayerPrefs.SetInt("RatedBefore", hasBeenRated);
+#if UNITY_IOS
+        Application.OpenURL(iosLink);
+#else
+        Application.OpenURL(androidLink);
+#endif
         
         ALRORIOSingleton<GuiManager>.I.FadeOutAll();
         ALRORIOSingleton<GuiManager>.I.FadeInAShitTone(P_ScoreScreen.PT);

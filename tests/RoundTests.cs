@@ -194,6 +194,7 @@ public class RoundTests : GameTest
 		Do("click P_RateUsScreen YesToRateApp");
 		Assert.Equal(new[] { "P_ScoreScreen" }, Shown);
 		Assert.Equal(1, PlayerPrefs.GetInt("RatedBefore"));
+		Assert.Contains("Opened URL " + Scenes.StoreLink, Engine.Log);
 
 		Menu();
 		Do("click P_MainMenu StartGame");
