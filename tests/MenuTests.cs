@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Issue 4: menus, options, level select, vehicle, controls and difficulty.</summary>
+/// <summary>Menus, options, level select, vehicle, controls and difficulty.</summary>
 public class MenuTests : GameTest
 {
 	[Theory]

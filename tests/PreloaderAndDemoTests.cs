@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Issue 6: the preloader of each build and the touch-drive demo.</summary>
+/// <summary>The preloader of each build and the touch-drive demo.</summary>
 public class PreloaderAndDemoTests : GameTest
 {
 	static PreLoader Preloader

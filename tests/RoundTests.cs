@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Issue 5: a round from loading to the scores.</summary>
+/// <summary>A round from loading to the scores.</summary>
 public class RoundTests : GameTest
 {
 	static Rigidbody Bus
