@@ -41,7 +41,7 @@ public class TouchDriveDemoCarController : MonoBehaviour {
 		
 		// Update uses BasicCar without a null check, so this component must sit next to an
 		// RGK_BasicCar.
-		BasicCar = transform.GetComponent (typeof(RGK_BasicCar)) as RGK_BasicCar;
+		BasicCar = transform.GetComponent<RGK_BasicCar> ();
 		
 	}
 	
@@ -200,14 +200,12 @@ public class TouchDriveDemoCarController : MonoBehaviour {
 					CarCamera.stickToTarget = false;
 					// FindChild returns null when no child has this name, which leaves the camera
 					// without a target.
-					Transform driver_target = transform.FindChild ("_CameraTarget");
-					CarCamera.target = driver_target;
+					CarCamera.target = transform.FindChild ("_CameraTarget");
 
 				} else {
 
 					CarCamera.stickToTarget = true;
-					Transform bumper_target = transform.FindChild ("_CameraTarget_Bumper");
-					CarCamera.target = bumper_target;
+					CarCamera.target = transform.FindChild ("_CameraTarget_Bumper");
 
 				}
 				
@@ -219,13 +217,11 @@ public class TouchDriveDemoCarController : MonoBehaviour {
 			// target.
 			if (TouchDriveManager.TouchItems [8].IsPressed) {
 
-							Quaternion rot = new Quaternion (0, 1f, 0, 0);
-							CarCamera.target.localRotation = rot;
+							CarCamera.target.localRotation = new Quaternion (0, 1f, 0, 0);
 
 					} else {
 
-							Quaternion rot = Quaternion.identity;
-							CarCamera.target.localRotation = rot;
+							CarCamera.target.localRotation = Quaternion.identity;
 					}
 
 
