@@ -14,8 +14,8 @@ namespace Newtonsoft.Json.Converters
     internal interface IXmlDeclaration : IXmlNode
     {
         string Version { get; }
-        new string Encoding { get; set; }
-        new string Standalone { get; set; }
+        string Encoding { get; set; }
+        string Standalone { get; set; }
     }
 
     internal interface IXmlElement : IXmlNode
