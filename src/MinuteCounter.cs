@@ -83,8 +83,7 @@ public class MinuteCounter : ALRORIOSingleton<MinuteCounter>
             // Example: 125.7 seconds gives 2 minutes and 5 seconds, shown as "02:05".
             minutes = Mathf.FloorToInt(timer / 60F);
             seconds = Mathf.FloorToInt(timer - minutes * 60);
-            string textR = string.Format("{0:00}:{1:00}", minutes, seconds);
-            this.timerLabel.text = textR;
+            this.timerLabel.text = string.Format("{0:00}:{1:00}", minutes, seconds);
             // This fires on any timer at or below zero, including a timer that was never set above
             // zero before counting started.
             if (timer <= 0)
@@ -93,7 +92,7 @@ public class MinuteCounter : ALRORIOSingleton<MinuteCounter>
                 // screen is faded in.
                 ALRORIOSingleton<GameManager>.I.DisablePlayer();
                 ALRORIOSingleton<GuiManager>.I.FadeOutAll();
-                ALRORIOSingleton<GuiManager>.I.FadeInAShitTone(new PanelTween[] { GuiALRORIO<P_YouLostScreen>.PT });
+                ALRORIOSingleton<GuiManager>.I.FadeInAShitTone(GuiALRORIO<P_YouLostScreen>.PT);
                 Debug.Log("GameLost Because we ran out of time or did not set the timer");
                 ALRORIOSingleton<ReferenceManager>.I.player.inGame = false;
             }

@@ -39,7 +39,7 @@ public class P_HighScores : GuiALRORIO<P_HighScores>
     //This function checks bratalin and get callback for getSucces and fail mathod
     public void GetScores()
     {
-        hsLevelNum.text = " Level " + int.Parse(levels.value).ToString();
+        hsLevelNum.text = " Level " + int.Parse(levels.value);
         GetStringToInt(levels.value);
         // Results arrive later through the success or failure callback.
         ALRORIOSingleton<BratalinAPI>.I.GetHighscores(levelSelected, 10, GetSuccess, GetFailed);
@@ -51,9 +51,9 @@ public class P_HighScores : GuiALRORIO<P_HighScores>
     //This displays response message on the label
     void GetSuccess(HighScore[] hs)
     {
-        DateTime past = DateTime.Now;
+        DateTime now = DateTime.Now;
         // Time is shown as hour.minute.second with only minutes and seconds padded, e.g. 9.05.07.
-        _statusLabel.text = "Refreshed highscores at " + past.Hour + "." + past.Minute.ToString("00") + "." + past.Second.ToString("00");
+        _statusLabel.text = "Refreshed highscores at " + now.Hour + "." + now.Minute.ToString("00") + "." + now.Second.ToString("00");
 
         DisplayHighscores(hs);
     }

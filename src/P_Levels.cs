@@ -56,8 +56,7 @@ public class P_Levels : GuiALRORIO<P_Levels>
         _levelsGui = new LevelGui[_levelTableParent.childCount];
         for (int i = 0; i < _levelTableParent.childCount; i++)
         {
-            Transform levelLabelTran = _levelTableParent.GetChild(i);
-            var levelGui = levelLabelTran.GetComponent<LevelGui>();
+            var levelGui = _levelTableParent.GetChild(i).GetComponent<LevelGui>();
             levelGui.SetLevelNum();
             // Slots are filled by level number, not by child order, so the order of the children
             // in the hierarchy does not matter.

@@ -102,10 +102,10 @@ public class ScoreSystem : MonoBehaviour
             {
                 PlayerPrefs.SetInt("LevelGui " + ALRORIOSingleton<P_Levels>.I.CurrentLevelGui, roundScore);
             }
-            int _previousScore = PlayerPrefs.GetInt("LevelGui " + ALRORIOSingleton<P_Levels>.I.CurrentLevelGui);
+            int previousScore = PlayerPrefs.GetInt("LevelGui " + ALRORIOSingleton<P_Levels>.I.CurrentLevelGui);
             // A stored best is only replaced by a higher round score.
-            if (_previousScore < roundScore)
-                PlayerPrefs.SetInt("LevelGui " + ALRORIOSingleton<P_Levels>.I.CurrentLevelGui.ToString(), roundScore);
+            if (previousScore < roundScore)
+                PlayerPrefs.SetInt("LevelGui " + ALRORIOSingleton<P_Levels>.I.CurrentLevelGui, roundScore);
         }
         this.totalScore = 0;
     }
