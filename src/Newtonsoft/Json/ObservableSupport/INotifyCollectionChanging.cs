@@ -1,6 +1,3 @@
-#if !NET20
-#endif
-
 namespace Newtonsoft.Json.ObservableSupport
 {
     public interface INotifyCollectionChanged
